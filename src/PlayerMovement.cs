@@ -88,6 +88,12 @@ public class PlayerMovement : MonoBehaviour
         //sets drag values
         DragControl();
 
+        //holds the flat speed at MoveSpeed unless a dash has unlocked it
+        if (SpeedIsLocked)
+        {
+            SpeedControl();
+        }
+
         //method to control the focus amount
         Focus();
     }

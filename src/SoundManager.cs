@@ -46,7 +46,7 @@ public class SoundManager : MonoBehaviour
     {
         Instance = this;
         _soundTimerDictionary = new Dictionary<Sound, float>();
-        _soundTimerDictionary[Sound.SpearCharged] = 0f;
+        _soundTimerDictionary[Sound.SlowTime] = 0f;
     }
 
     public static void PlaySound(Sound sound, bool isLooping)
