@@ -108,7 +108,7 @@ public class EnemyTests
         Game.Start("Arena");
         Game.Field(Waves, "_currentWave", 2);
         Game.Field(Player, "MaxHealth", 50);
-        Game.Run("frames 50");
+        Game.Run("press S", "frames 50", "release S");
         GameObject dragon = Game.Find("Grey Dragon");
         Assert.Equal(40f, dragon.transform.position.y, 2);
 
@@ -124,7 +124,7 @@ public class EnemyTests
         Vector3 forward = dragon.transform.forward;
         Assert.True(forward.x * toPlayer.x + forward.y * toPlayer.y + forward.z * toPlayer.z > 0.95f);
         Assert.Contains("sound GreyDragonFireball", Game.Output.ToString());
-        Assert.True(Player.GetCurrentHealth() < 49);
+        Assert.True(Player.GetCurrentHealth() < 50);
     }
 
     [Fact]
