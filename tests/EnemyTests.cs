@@ -26,10 +26,8 @@ public class EnemyTests
     [Fact]
     public void AfterTheLastWaveTheFirstComesAgain()
     {
-        Game.Start("Arena");
-        Game.Field(Waves, "_currentWave", 2);
+        Game.Arena(2, 50);
         Game.Field(Waves, "_countdown", 1f);
-        Game.Field(Player, "MaxHealth", 50);
         Game.Run("frames 1");
         Assert.NotNull(Game.Find("Grey Dragon"));
         Assert.Null(Game.Find("Metalon"));
@@ -55,8 +53,7 @@ public class EnemyTests
     [Fact]
     public void TheMetalonStabsAgainOnlyAfterTheReset()
     {
-        Game.Start("Arena");
-        Game.Field(Player, "MaxHealth", 50);
+        Game.Arena(0, 50);
         while (Game.Count("Attacking") == 0)
         {
             Game.Run("frames 1");
@@ -68,8 +65,7 @@ public class EnemyTests
     [Fact]
     public void SwarmsSwimTowardThePlayerAndLayGasThatHurtsAndGoesAway()
     {
-        Game.Start("Arena");
-        Game.Field(Waves, "_currentWave", 1);
+        Game.Arena(1);
         Game.Run("frames 1");
         float start = Flat(Game.Find("Gold Swarm").transform.position, Vector3.zero);
 
@@ -87,9 +83,7 @@ public class EnemyTests
     [Fact]
     public void GasHurtsOnEntryAndAgainWhileInsideAfterTheInvulnerability()
     {
-        Game.Start("Arena");
-        Game.Field(Waves, "_currentWave", 1);
-        Game.Field(Player, "MaxHealth", 50);
+        Game.Arena(1, 50);
         Game.Run("frames 1");
         GameObject trap = Object.Instantiate(Game.Get<SwarmAI>("Swarm").GasEffect, Vector3.zero, Quaternion.identity);
         Game.Run("frames 1");
@@ -105,9 +99,7 @@ public class EnemyTests
     [Fact]
     public void TheDragonHoversFliesToAPositionFacesThePlayerAndFires()
     {
-        Game.Start("Arena");
-        Game.Field(Waves, "_currentWave", 2);
-        Game.Field(Player, "MaxHealth", 50);
+        Game.Arena(2, 50);
         Game.Run("press S", "frames 50", "release S");
         GameObject dragon = Game.Find("Grey Dragon");
         Assert.Equal(40f, dragon.transform.position.y, 2);
@@ -130,9 +122,7 @@ public class EnemyTests
     [Fact]
     public void ThePoisonCircleWarnsHurtsAfterItsDelayAndGoes()
     {
-        Game.Start("Arena");
-        Game.Field(Waves, "_currentWave", 2);
-        Game.Field(Player, "MaxHealth", 50);
+        Game.Arena(2, 50);
         Game.Run("frames 1");
         TMPro.TextMeshProUGUI warning = Game.Get<TMPro.TextMeshProUGUI>("Warning Text");
         Assert.True(warning.enabled);

@@ -37,8 +37,7 @@ public class HealthTests
     [Fact]
     public void AHitTakesAPointFlashesAndGuardsUntilGameOverAndAHealAddsOne()
     {
-        Game.Start("Arena");
-        Game.Field(Game.Get<WaveSpawner>("Wave Manager"), "_currentWave", 1);
+        Game.Arena(1);
         Game.Run("frames 1", "send Player TakeDamage", "send Player TakeDamage");
         Assert.Equal(2f, Health);
         Assert.Equal(1, Game.Count("sound PlayerHit"));

@@ -68,8 +68,7 @@ public class SpearTests
     [Fact]
     public void ABurstHurtsTheGoldSwarmAndKillsTheSwarm()
     {
-        Game.Start("Arena");
-        Game.Field(Game.Get<WaveSpawner>("Wave Manager"), "_currentWave", 1);
+        Game.Arena(1);
         Game.Run("frames 1");
         Throw("charged", new Vector3(0, 0.05f, 12));
         Game.Run("frames 3");
@@ -92,8 +91,7 @@ public class SpearTests
     [Fact]
     public void SwarmsLoseAPointAHitAndDieAtTheirLast()
     {
-        Game.Start("Arena");
-        Game.Field(Game.Get<WaveSpawner>("Wave Manager"), "_currentWave", 1);
+        Game.Arena(1);
         Game.Run("frames 1");
         GameObject swarm = Game.Find("Gold Swarm");
         GameObject first = Throw("uncharged", swarm.transform.position);
@@ -120,8 +118,7 @@ public class SpearTests
     [Fact]
     public void TheDragonLosesAPointAHitAndDiesAtItsLast()
     {
-        Game.Start("Arena");
-        Game.Field(Game.Get<WaveSpawner>("Wave Manager"), "_currentWave", 2);
+        Game.Arena(2);
         Game.Run("frames 1");
         GameObject dragon = Game.Find("Grey Dragon");
         for (int i = 0; i < 2; i++)
