@@ -12,7 +12,7 @@ namespace UnityEngine
         /// </summary>
         public Dictionary<string, string[]> Events = new Dictionary<string, string[]>();
         [NonSerialized] private readonly Dictionary<string, int> _triggers = new Dictionary<string, int>();
-        [NonSerialized] internal readonly Dictionary<string, bool> Bools = new Dictionary<string, bool>();
+        [NonSerialized] private readonly Dictionary<string, bool> _bools = new Dictionary<string, bool>();
 
         public void SetTrigger(string name)
         {
@@ -26,12 +26,7 @@ namespace UnityEngine
 
         public void SetBool(string name, bool value)
         {
-            Bools[name] = value;
-        }
-
-        public bool GetBool(string name)
-        {
-            return Bools.TryGetValue(name, out bool value) && value;
+            _bools[name] = value;
         }
 
         /// <summary>

@@ -190,11 +190,7 @@ namespace UnityEngine
         private Transform _parent;
         internal readonly List<Transform> Children = new List<Transform>();
 
-        public Transform parent
-        {
-            get => _parent;
-            set => SetParent(value);
-        }
+        public Transform parent => _parent;
 
         public Vector3 position
         {
