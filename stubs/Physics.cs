@@ -153,7 +153,6 @@ namespace UnityEngine
             {
                 agent.Move(dt);
             }
-            colliders = Colliders();
             var now = new HashSet<(int, int)>();
             for (int i = 0; i < colliders.Length; i++)
             {
