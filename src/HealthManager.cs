@@ -40,9 +40,9 @@ public class HealthManager : MonoBehaviour
     {
         if(_health > 0)
         {
-            // Removes the first child; Destroy takes effect at the end of the frame, so two calls
-            // in one frame remove the same child.
-            Destroy(this.transform.GetChild(0).gameObject);
+            // Destroy takes effect at the end of the frame, so sprites removed earlier in this frame
+            // are still the first children and are skipped.
+            Destroy(this.transform.GetChild(this.transform.childCount - _health).gameObject);
             _health--;
         }
     }

@@ -119,6 +119,8 @@ public class PlayerCombatManager : MonoBehaviour
     public void Die()
     {
         _pauseRef.Pause();
+        // Escape no longer resumes the game once it is over.
+        _pauseRef.enabled = false;
 
         GameOverPanel.SetActive(true);
     }

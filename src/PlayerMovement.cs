@@ -132,9 +132,8 @@ public class PlayerMovement : MonoBehaviour
             //get amount focus has gone down and incremental regen
             if (_currentFocus < MaxFocus && !_isFocused)
             {
-                // Regen runs every frame and is scaled by timeScale rather than deltaTime, so the
-                // refill rate depends on frame rate.
-                _currentFocus += Time.timeScale * FocusRegen;
+                // FocusRegen is a rate per second of scaled time.
+                _currentFocus += Time.deltaTime * FocusRegen;
                 _currentOpacity = 0;
             }
 
@@ -161,7 +160,7 @@ public class PlayerMovement : MonoBehaviour
             //While focusing, reduce focus amount
             if (HasFocus && _currentFocus > 0 && _isFocused)
             {
-                _currentFocus -= Time.timeScale * FocusCost;
+                _currentFocus -= Time.deltaTime * FocusCost;
                 _currentOpacity = 1;
             }
             //if player has focus, but focus has hit 0, go back to normal time
@@ -175,7 +174,7 @@ public class PlayerMovement : MonoBehaviour
 
 
             //focus visual controller
-            FocusBar.fillAmount = _currentFocus / 100;
+            FocusBar.fillAmount = _currentFocus / MaxFocus;
             // The bar is fully visible only while draining, and hidden while regenerating or full.
             FocusBar.color = new Color(FocusBar.color.r, FocusBar.color.g, FocusBar.color.b, _currentOpacity);
         }
@@ -242,9 +241,8 @@ public class PlayerMovement : MonoBehaviour
     private void OnDrawGizmos()
     {
         Vector3 rayDirection = transform.TransformDirection(Vector3.down) * PlayerHeight * 0.5f;
-        // Adding 0.2 to the y direction points the gizmo back upward, so it does not match the
-        // real ray length.
-        rayDirection.y += .2f;
+        // Taking 0.2 more off the y direction gives the gizmo the real ray length.
+        rayDirection.y -= .2f;
         Gizmos.color = Color.red;
         Gizmos.DrawRay(transform.position, rayDirection);
     }

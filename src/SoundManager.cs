@@ -60,7 +60,8 @@ public class SoundManager : MonoBehaviour
                 audioSource.loop = true;
             }
             // GetAudioClip also sets this source's volume from the matching entry.
-            audioSource.PlayOneShot(GetAudioClip(sound, soundGameObject));
+            audioSource.clip = GetAudioClip(sound, soundGameObject);
+            audioSource.Play();
             if(isLooping == false)
             {               
                 // Non-looping sounds are destroyed after SoundLifetime seconds, so any clip longer

@@ -53,6 +53,8 @@ public class HealthTests
         Assert.Equal(0f, Health);
         Assert.NotNull(Game.Find("Game Over Panel"));
         Assert.Equal(0f, Time.timeScale);
+        Game.Run("press Escape", "frames 1", "release Escape", "frames 1");
+        Assert.Equal(0f, Time.timeScale);
     }
 
     [Fact]

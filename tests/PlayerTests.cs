@@ -70,7 +70,7 @@ public class PlayerTests
         Assert.Equal(0.3f, Time.timeScale);
         UnityEngine.UI.Image bar = Game.Get<UnityEngine.UI.Image>("Focus Bar");
         Assert.Equal(1f, bar.color.a);
-        Assert.True(bar.fillAmount < 1);
+        Assert.Equal(0.94f, bar.fillAmount, 2);
         Assert.Equal(1, Game.Count("sound SlowTime"));
 
         Game.Run("release Mouse1", "frames 1");
