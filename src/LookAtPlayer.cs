@@ -14,8 +14,7 @@ public class LookAtPlayer : MonoBehaviour
 
     private void Update()
     {
-        Vector3 targetPosition = _playerPos.position;
-        _direction = (targetPosition - transform.position).normalized;
+        _direction = (_playerPos.position - transform.position).normalized;
         // If the object sits exactly on the player, the direction is zero and LookRotation logs a
         // warning.
         _lookRotation = Quaternion.LookRotation(_direction);

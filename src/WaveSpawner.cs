@@ -59,7 +59,7 @@ public class WaveSpawner : MonoBehaviour
             SpawnWave(_currentWave);
 
             // After the last wave the index wraps back to zero, so the waves repeat forever.
-            if(_currentWave is var x && x == (_waves.Length - 1))
+            if(_currentWave == _waves.Length - 1)
             {
                 _currentWave = 0;
                 currentCountdownTime = _countdown;
