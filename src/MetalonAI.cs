@@ -16,7 +16,7 @@ public class MetalonAI : EnemyScript
 
     [SerializeField] private Transform _attackPoint;
 
-    GameObject _playerCombatManager;
+    GameObject _playerRef;
 
     private Vector3 _prevPosition;
   
@@ -39,7 +39,7 @@ public class MetalonAI : EnemyScript
             Debug.LogError("Player not found!");
         }
         _waveManager = GameObject.FindGameObjectWithTag("WaveManager").GetComponent<WaveSpawner>();
-        _playerCombatManager = GameObject.FindGameObjectWithTag("Player");
+        _playerRef = GameObject.FindGameObjectWithTag("Player");
         _enemyAnimator = GetComponentInChildren<Animator>();
         _enemyNavMesh = GetComponent<NavMeshAgent>();
         // The agent only plans the path. FixedUpdate moves the transform toward nextPosition
@@ -80,7 +80,7 @@ public class MetalonAI : EnemyScript
         {
             if (c.CompareTag("Player"))
             {
-                _playerCombatManager.GetComponent<PlayerCombatManager>().TakeDamage();
+                _playerRef.GetComponent<PlayerCombatManager>().TakeDamage();
             }
         }
     }

@@ -83,18 +83,18 @@ public class WaveSpawner : MonoBehaviour
     {
         for (int i = 0; i < _waves[_currentWave]._enemies.Length; i++)
         {
-            GameObject temp = Instantiate(_waves[_currentWave]._enemies[i].EnemyPrefab, _waves[_currentWave]._enemies[i].SpawnLocation.position,
+            GameObject spawnedEnemy = Instantiate(_waves[_currentWave]._enemies[i].EnemyPrefab, _waves[_currentWave]._enemies[i].SpawnLocation.position,
                 _waves[_currentWave]._enemies[i].SpawnLocation.rotation);
 
             // If basic enemy, warp spawn
-            if (temp.GetComponent<NavMeshAgent>() != null)
+            if (spawnedEnemy.GetComponent<NavMeshAgent>() != null)
             {
-                temp.GetComponent<NavMeshAgent>().Warp(_waves[_currentWave]._enemies[i].SpawnLocation.position);
+                spawnedEnemy.GetComponent<NavMeshAgent>().Warp(_waves[_currentWave]._enemies[i].SpawnLocation.position);
             }
             else
             {
                 // Other enemies
-                temp.transform.position = _waves[_currentWave]._enemies[i].SpawnLocation.position;
+                spawnedEnemy.transform.position = _waves[_currentWave]._enemies[i].SpawnLocation.position;
             }
             
             
